@@ -7,6 +7,7 @@ BallController ball = null;
 Dictionary<(int, int), GameObject> planes = null;
 int x = 0, z = 0;
 var middle = new Vector3(540, 960, 0);
+SceneManager.sceneCountInBuildSettings = 8;
 Camera.main.backgroundColor = new Color(1, 0, 0);
 Open(0, false);
 for (var line = ""; line != null; line = Console.ReadLine())

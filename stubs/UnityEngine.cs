@@ -109,6 +109,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         public static Scene activeScene;
+        public static int sceneCountInBuildSettings;
         public static int? requested;
         public static Scene GetActiveScene() => activeScene;
         public static void LoadScene(int sceneBuildIndex) => requested = sceneBuildIndex;

@@ -127,6 +127,7 @@ public class BallController : MonoBehaviour
 
     void LoadLevel()
     {
+        currentLevel %= SceneManager.sceneCountInBuildSettings;
         SceneManager.LoadScene(currentLevel);
         PlayerPrefs.SetInt("level", currentLevel); // save level
         PlayerPrefs.Save();
