@@ -24,7 +24,7 @@ public class BallController : MonoBehaviour
 
     public int currentLevel;
     bool testMode = false;
-    int num;
+    int paintedPlanes;
     private bool isLoaded = true;
     public List<GameObject> gameObjects = new List<GameObject>();
 
@@ -108,15 +108,14 @@ public class BallController : MonoBehaviour
     private void OnCollisionEnter(Collision collision)
     {
         gameObject.GetComponent<Renderer>().material.color = Camera.main.backgroundColor;
-        int num2 = gameObjects.Count;
 
         // change plane color
         if (gameObjects.Contains(collision.gameObject) && collision.gameObject.GetComponent<Renderer>().material.color != Camera.main.backgroundColor)
         {
-            num++;            
+            paintedPlanes++;            
             collision.gameObject.GetComponent<Renderer>().material.color = Camera.main.backgroundColor;
-            Debug.Log("num: " + num);
-            if (num == num2)
+            Debug.Log("num: " + paintedPlanes);
+            if (paintedPlanes == gameObjects.Count)
             {
                 Debug.Log("Next Level");
                 LoadLevel();
