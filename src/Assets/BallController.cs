@@ -157,7 +157,7 @@ public class BallController : MonoBehaviour
     #region Banner
 
     IEnumerator ShowBannerWhenReady() {
-        while(!Advertisement.IsReady("banner")) {
+        while(!Advertisement.IsReady(bannerPlacement)) {
             yield return new WaitForSeconds(0.5f);
         }
         Advertisement.Banner.Show(bannerPlacement);
