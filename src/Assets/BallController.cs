@@ -179,8 +179,7 @@ public class BallController : MonoBehaviour
             yield return new WaitForSeconds(0.25f);
         }
 
-        ShowAdPlacementContent ad = null;
-        ad = Monetization.GetPlacementContent(interstesialId) as ShowAdPlacementContent;
+        ShowAdPlacementContent ad = Monetization.GetPlacementContent(interstesialId) as ShowAdPlacementContent;
 
         if(ad != null) {
             ad.Show();
